@@ -19,8 +19,6 @@ namespace Lorlebex
             {
                 Thread thread = new Thread(method.Invoke);
 
-                thread.Start();
-
                 var d = new ThreadDescription
                 {
                     id = id == null ? method.Method.Name : id,
@@ -29,6 +27,8 @@ namespace Lorlebex
                 };
 
                 descs.Add(d);
+
+                thread.Start();
             }
 
             public static void Update()
